@@ -165,9 +165,9 @@ public class GameTests : IDisposable {
 		SaveGame (1, 1);
 		Host.Load (4);
 		Frames (1);
-		Assert.True (Host.Find ("Stage1").activeSelf);
-		Assert.True (Host.Find ("Stage2").activeSelf);
-		Assert.False (Host.Find ("Stage3").activeSelf);
+		Assert.True (Host.Find ("Stage1").activeInHierarchy);
+		Assert.True (Host.Find ("Stage2").activeInHierarchy);
+		Assert.False (Host.Find ("Stage3").activeInHierarchy);
 
 		Host.Click ("Stage3");
 		Frames (1);
@@ -198,7 +198,7 @@ public class GameTests : IDisposable {
 		Frames (10);
 		Host.Click ("Pause");
 		Frames (30);
-		Assert.True (Host.Find ("PauseMenu").activeSelf);
+		Assert.True (Host.Find ("PauseMenu").activeInHierarchy);
 		Assert.Equal (150f / 255f, Get<Image> ("Fade").color.a);
 		Assert.Equal (0, Time.timeScale);
 		Vector3 frozen = Host.Find ("Platform").transform.position;
@@ -207,7 +207,7 @@ public class GameTests : IDisposable {
 
 		Host.Click ("Continue");
 		Frames (31);
-		Assert.False (Host.Find ("PauseMenu").activeSelf);
+		Assert.False (Host.Find ("PauseMenu").activeInHierarchy);
 		Assert.Equal (1, Time.timeScale);
 		Assert.NotEqual (frozen, Host.Find ("Platform").transform.position);
 	}
@@ -226,7 +226,7 @@ public class GameTests : IDisposable {
 		Frames (30);
 		Host.Click ("Restart");
 		Frames (30);
-		Assert.False (Host.Find ("PauseMenu").activeSelf);
+		Assert.False (Host.Find ("PauseMenu").activeInHierarchy);
 		Assert.Equal (new Vector3 (-6, 0), player.position);
 
 		Host.Touch ("Goal");
@@ -235,7 +235,7 @@ public class GameTests : IDisposable {
 		Host.Click ("Pause");
 		Frames (150);
 		Assert.Equal (new Vector3 (1, 1), player.position);
-		Assert.False (Host.Find ("PauseMenu").activeSelf);
+		Assert.False (Host.Find ("PauseMenu").activeInHierarchy);
 		Assert.Equal ("3", Get<Text> ("TotalAttemptNum").text);
 	}
 
@@ -247,7 +247,7 @@ public class GameTests : IDisposable {
 		Frames (30);
 		Host.Click ("Menu");
 		Frames (50);
-		Assert.True (Host.Find ("BlackScreen").activeSelf);
+		Assert.True (Host.Find ("BlackScreen").activeInHierarchy);
 		Assert.InRange (Get<SpriteRenderer> ("BlackScreen").color.a, 0.45f, 0.55f);
 		Assert.InRange (Get<AudioSource> ("Bgm").volume, 0.45f, 0.55f);
 
@@ -278,7 +278,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void Hazard_TouchedByPlayer_ShowsFailedTitleThenResets_OtherCollidersIgnored () {
+	public void Hazard_TouchedByPlayer_ShowsFailedTitleThenResets_OtherCollidersAndGoalIgnored () {
 		Host.Load (1);
 		Frames (200);
 		Host.Touch ("Hazard", "Goal");
@@ -288,8 +288,10 @@ public class GameTests : IDisposable {
 		Host.Find ("Player").transform.position = new Vector3 (3, 2);
 		Host.Touch ("Hazard");
 		Host.Touch ("Hazard");
+		Host.Touch ("Goal");
 		Frames (61);
 		Assert.Equal (350, Get<Text> ("FailedTitle").transform.localPosition.y);
+		Assert.Equal (450, Get<Text> ("GoalTitle").transform.localPosition.y);
 		Assert.True (Get<CtrlGame> ("CtrlGame").isGameEnd);
 
 		Frames (125);
@@ -301,7 +303,7 @@ public class GameTests : IDisposable {
 	}
 
 	[Fact]
-	public void Goal_ShowsAttemptsAndBest_SavesRecord_ThenNextStageLoads () {
+	public void Goal_ShowsAttemptsAndBest_SavesRecord_ThenNextStageLoads_HazardIgnoredAfter () {
 		SaveGame (1, 0, 5);
 		Host.Load (1);
 		Frames (1);
@@ -311,7 +313,10 @@ public class GameTests : IDisposable {
 
 		Host.Touch ("Goal");
 		Host.Touch ("Goal");
-		Frames (150);
+		Host.Touch ("Hazard");
+		Frames (61);
+		Assert.Equal (450, Get<Text> ("FailedTitle").transform.localPosition.y);
+		Frames (89);
 		Assert.Equal ("2", Get<Text> ("TotalAttemptNum").text);
 		Assert.Equal ("2", Get<Text> ("BestAttemptNum").text);
 		Assert.Equal (1, saved.LoadGameData ().clearedStage);
@@ -373,9 +378,9 @@ public class GameTests : IDisposable {
 	public void ParticleTrigger_AnyColliderTurnsTheParticleOn () {
 		Host.Load (1);
 		Frames (1);
-		Assert.False (Host.Find ("Particle").activeSelf);
+		Assert.False (Host.Find ("Particle").activeInHierarchy);
 		Host.Touch ("ParticleTrigger", "Hazard");
-		Assert.True (Host.Find ("Particle").activeSelf);
+		Assert.True (Host.Find ("Particle").activeInHierarchy);
 	}
 
 	[Fact]

@@ -6,7 +6,7 @@ namespace GoogleMobileAds.Api {
 		public static readonly AdSize Banner = new AdSize (320, 50);
 		private readonly int width, height;
 
-		public AdSize (int width, int height) {
+		private AdSize (int width, int height) {
 			this.width = width;
 			this.height = height;
 		}
