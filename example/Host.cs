@@ -13,7 +13,6 @@ public static class Host {
 
 	// Starts the engine's part with the scene of that build index.
 	public static void Load (int buildIndex) {
-		Time.timeScale = 1;
 		Engine.build = build;
 		Engine.sceneLoaded = Build;
 		SceneManager.LoadScene (buildIndex);
