@@ -15,5 +15,7 @@ public class DataSetting {
 
 	//기본 생성자.
 	public DataSetting() {
+		isMusic = true;
+		isSfx = true;
 	}
 }
