@@ -25,6 +25,7 @@ public class CtrlTitle : MonoBehaviour {
 	private ApiSaveLoad apiSaveLoad;
 	private DataSetting dataSetting;
 	private DataGame dataGame;
+	private BannerView bannerView; //타이틀에서 띄운 배너 광고
 
 
 	private int uiStage; //UI(타이틀,버튼,애니메이션)에 관한 애니메이션 관리 변수
@@ -170,11 +171,15 @@ public class CtrlTitle : MonoBehaviour {
 	//배너 광고를 띄우는 부분입니다. 광고는 구글의 배너를 사용합니다.
 	private void RequestBanner() {
 		string adUnitId = "YOUR_AD_UNIT_ID";
-		// The banner is created on every Start and its reference is dropped at the end of this
-		// method.
-		BannerView bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
+		// The banner is created on every Start and kept until OnDestroy takes it down.
+		bannerView = new BannerView(adUnitId, AdSize.Banner, AdPosition.Bottom);
 		AdRequest request = new AdRequest.Builder().Build();
 		bannerView.LoadAd(request);
+	}
+
+	//타이틀 씬을 떠날 때 배너 광고를 내림.
+	void OnDestroy () {
+		bannerView.Destroy ();
 	}
 
 	//버튼이 눌렸을 때 해당 버튼에 대한 실행이 가능한지에 대한 구분이 필요함.

@@ -75,7 +75,7 @@ public class GameTests : IDisposable {
 	// Title scene
 
 	[Fact]
-	public void Title_NewPlayer_StartAsPlaced_StageLocked_StartLoadsStage1_BannerRequested () {
+	public void Title_NewPlayer_StartAsPlaced_StageLocked_StartLoadsStage1_BannerRequestedThenDestroyed () {
 		Host.Load (0);
 		Frames (1);
 		Assert.Equal ("Start", Get<Text> ("Start").text);
@@ -86,6 +86,7 @@ public class GameTests : IDisposable {
 		Assert.Null (Host.Click ("Start"));
 		Frames (150);
 		Assert.Equal (1, ActiveScene ());
+		Assert.Contains ("banner YOUR_AD_UNIT_ID destroyed", output.ToString ());
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the Google Mobile Ads SDK: no ad is fetched; a banner request is only printed.
+// Stand-in for the Google Mobile Ads SDK: no ad is fetched; a banner request and its removal are only printed.
 using System;
 
 namespace GoogleMobileAds.Api {
@@ -33,6 +33,10 @@ namespace GoogleMobileAds.Api {
 
 		public void LoadAd (AdRequest request) {
 			Console.WriteLine ("ads stand-in: banner {0} ({1}) at {2} requested, nothing fetched", adUnitId, adSize, position);
+		}
+
+		public void Destroy () {
+			Console.WriteLine ("ads stand-in: banner {0} destroyed", adUnitId);
 		}
 	}
 
