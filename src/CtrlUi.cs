@@ -177,7 +177,7 @@ public class CtrlUi : MonoBehaviour {
 	//텍스트가 레이블에 나타났다 사라지는 형식이고 조금씩 이동하게 해주는 설정을 변경합니다.
 	private void AnimFailedTitle() {
 		// The failed title shares titlePos, titleOutPos, animTitleReverse and timerCount with
-		// AnimTitle; if both run at once they interfere.
+		// AnimTitle; ShowFailedTitle stops AnimTitle first, so the two never run at once.
 		titleAlpha = (451 - txtFailedTitle.transform.localPosition.y) / titleSpeed;
 
 		if (!animTitleReverse) {
@@ -446,6 +446,11 @@ public class CtrlUi : MonoBehaviour {
 	//실패한 게임의 애니메이션을 실행하는 부분입니다.
 	//ui 컨트롤러에서 컨트롤
 	public void ShowFailedTitle() {
+		//스테이지 타이틀이 아직 나오는 중이면 멈추고 숨김 (같은 변수를 쓰기 때문)
+		isAnimTitle = false;
+		animTitleReverse = false;
+		timerCount = 0;
+		txtTitle.color = new Color (txtTitle.color.r, txtTitle.color.g, txtTitle.color.b, 0);
 		isAnimFailed = true;
 	}
 }
