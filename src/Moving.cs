@@ -43,15 +43,16 @@ public class Moving : MonoBehaviour {
 			SetDestination (destination == startPlatform ? endPlatform : startPlatform);
 
 			// The new destination is startPlatform, which means the platform has just reached
-			// endPlatform, so it is snapped to that point.
+			// endPlatform, so it is snapped to that point. The snap is a MovePosition too, so it
+			// replaces the step above instead of being undone by it.
 			if (destination == startPlatform) {
-				platform.position = endPlatform.position;
-				// The top part is placed by adding its starting local offset to the platform's
+				platform.GetComponent<Rigidbody2D> ().MovePosition (endPlatform.position);
+				// The top part is placed by adding its starting local offset to the point's
 				// world position; z becomes 0.
-				platformTop.position = new Vector3 (topOriginPos.x + platform.position.x, topOriginPos.y + platform.position.y);
+				platformTop.GetComponent<Rigidbody2D> ().MovePosition (new Vector3 (topOriginPos.x + endPlatform.position.x, topOriginPos.y + endPlatform.position.y));
 			} else {
-				platform.position = startPlatform.position;
-				platformTop.position = new Vector3 (topOriginPos.x + platform.position.x, topOriginPos.y + platform.position.y);
+				platform.GetComponent<Rigidbody2D> ().MovePosition (startPlatform.position);
+				platformTop.GetComponent<Rigidbody2D> ().MovePosition (new Vector3 (topOriginPos.x + startPlatform.position.x, topOriginPos.y + startPlatform.position.y));
 			}
 				
 		}
