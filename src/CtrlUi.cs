@@ -224,9 +224,9 @@ public class CtrlUi : MonoBehaviour {
 	private void AnimGoalView() {
 		// Each alpha runs from 0 at its out position to 1 when the item is 100 below it; for
 		// example, the goal title at y=350 gives (450 - 350) / 100 = 1.
-		goalAlpha = (450 - txtGoalTitle.transform.localPosition.y) / titleSpeed;
-		attemptAlpha = (250 - txtTotalAttempt.transform.localPosition.y) / titleSpeed;
-		bestAlpha = (150 - txtBestAttempt.transform.localPosition.y) / titleSpeed;
+		goalAlpha = (goalTitleOutPos.y - txtGoalTitle.transform.localPosition.y) / titleSpeed;
+		attemptAlpha = (totalAttemptOutPos.y - txtTotalAttempt.transform.localPosition.y) / titleSpeed;
+		bestAlpha = (bestAttemptOutPos.y - txtBestAttempt.transform.localPosition.y) / titleSpeed;
 
 		//총 시도 회수
 		txtTotalAttemptNum.text = attempts.ToString();
