@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Goal : MonoBehaviour
 {
-    // The scriptable object used to control the game flow
+    // The game controller that runs the game flow
     [SerializeField]
     CtrlGame ctrlGame;
 

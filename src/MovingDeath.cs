@@ -24,7 +24,7 @@ public class MovingDeath : MonoBehaviour
     [SerializeField]
     Vector3 gizmosScale;
 
-    // The scriptable object used to control the game flow
+    // The game controller that runs the game flow
     [SerializeField]
     CtrlGame ctrlGame;
 
